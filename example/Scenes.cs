@@ -15,6 +15,8 @@ public static partial class Scenes
         Engine.RegisterScene("LoadingScene", LoadingScene);
         Engine.RegisterScene("MainMenu", MainMenu);
         Asset<AudioClip>("Songs/Menu Theme", "Menu Theme");
+        RegisterBuilderResources();
+        RegisterEntranceResources();
     }
 
     static void LoadingScene()

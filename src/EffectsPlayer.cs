@@ -233,9 +233,8 @@ public class EffectsPlayer : MonoBehaviour {
 
 			break;
 		case EffectType.StaticFrames:
-			// This type is gated on topBottomSpotlights, the same flag as TopBottomSpotlights, so
-			// both effects appear together.
-			if(GameObject.Find ("EntranceEffects").GetComponent<PlayEntrance>().topBottomSpotlights){
+			// This type is gated on staticFramesOn, which the green_x backdrop sets.
+			if(GameObject.Find ("EntranceEffects").GetComponent<PlayEntrance>().staticFramesOn){
 				staticFrames = GameObject.FindGameObjectsWithTag("staticFrames");
 				staticFrames[0] = GameObject.Find ("NoSignal");
 				staticFrames[1] = GameObject.Find ("Distortion1");

@@ -128,6 +128,7 @@ public class PlayEntrance : MonoBehaviour {
 		_setBackround (tempStringForBackground);
 		_setTexts (tempStringForBackground);
 		_setEffects (tempStringForEffect);
+		StartCoroutine (AnimationOver ());
 	}
 
 	private void _reset(){

@@ -116,7 +116,11 @@ namespace UnityEngine
             foreach (Coroutine co in coroutines.ToList())
                 if (!co.done && co.wait is WaitForEndOfFrame) Advance(co);
             coroutines.RemoveAll(c => c.done);
-            foreach (GameObject go in toDestroy.ToList()) Unload(go);
+            foreach (GameObject go in toDestroy.ToList())
+            {
+                if (!go.destroyed) Report(go, "removed");
+                Unload(go);
+            }
             toDestroy.Clear();
             ReportMotion();
             if (nextLevel != null)
