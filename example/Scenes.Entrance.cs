@@ -35,10 +35,38 @@ public static partial class Scenes
         ["CenterSparkExplosion"] = new[] { "CenterSparkHolder" },
     };
 
+    /// <summary>The effect prefabs that EBPlaybackController spawns: the script and what it shows.</summary>
+    static readonly Dictionary<string, Type> EffectPrefabs = new Dictionary<string, Type>
+    {
+        ["Sparks"] = typeof(SparksEffect), ["Steam"] = typeof(SteamEffect), ["Spotlight"] = typeof(SpotlightEffect),
+        ["Flash"] = typeof(FlashEffect), ["Smoke - Low"] = typeof(LowSmokeEffect), ["Spotlight - Bottom Only"] = typeof(BottomOnlySpotlightEffect),
+        ["Sparks - Impact"] = typeof(SparkImpactEffect), ["Lightning"] = typeof(LightningEffect), ["Steam Sequence"] = typeof(SteamSequenceEffect),
+        ["Explosion"] = typeof(ExplosionEffect), ["Spotlight - looping"] = typeof(LoopingSpotlightsEffect), ["Sparks - Colored"] = typeof(ColoredSparksEffect),
+        ["Text Explosion"] = typeof(TextExplosionEffect), ["Distortion"] = typeof(DistWarpEffect), ["Lasers"] = typeof(LasersEffect),
+        ["Spotlight - Top & Bottom"] = typeof(TopBottomSpotlightsEffect), ["Sparks - Bottom Center"] = typeof(BottomCenterSparksEffect),
+        ["Spotlight - Colored"] = typeof(ColoredSpotlightsEffect), ["Fire Line"] = typeof(FireLineEffect), ["Sparks - Center"] = typeof(CenterSparkExplosionEffect),
+    };
+
     static void RegisterEntranceResources()
     {
         for (int i = 1; i <= 6; i++) Engine.RegisterScene("EntranceScene" + i, EntranceScene);
+        Engine.RegisterScene("EntranceScene", EBEntranceScene);
         Asset<Sprite>("backdrops/wwe_anim_mock_bg_fire_burst", "wwe_anim_mock_bg_fire_burst");
+        Asset<Sprite>("backdrops/dortedex_anim_mock_bg_red_x", "dortedex_anim_mock_bg_red_x");
+        for (int i = 1; i <= 6; i++)
+            Resources.Register("EB Texts/Background Text " + i, Engine.Prefab(() => Label("Background Text " + i, null, "", "SuperstarText").gameObject));
+        foreach (var prefab in EffectPrefabs)
+            Resources.Register("Effects/" + prefab.Key, Engine.Prefab(() =>
+            {
+                GameObject effect = Obj(prefab.Key);
+                effect.AddComponent(prefab.Value);
+                ShowVisuals(effect, prefab.Value.Name.Replace("Effect", "") switch
+                {
+                    "Spotlight" => "Spotlights", "DistWarp" => "distWarp", "BottomOnlySpotlight" => "BottomOnlySpotlight",
+                    "CenterSparkExplosion" => "CenterSparkExplosion", string name => name,
+                });
+                return effect;
+            }));
     }
 
     static void ShowVisuals(GameObject parent, string effect)
@@ -95,6 +123,25 @@ public static partial class Scenes
             Add<EffectsPlayer>(player, p => p.type = type);
             ShowVisuals(player, type.ToString());
         }
+        PauseAndBack(effects);
+    }
+
+    static void EBEntranceScene()
+    {
+        GameObject effects = Obj("EntranceEffects");
+        EBPlaybackController controller = Add<EBPlaybackController>(effects);
+        Add<AudioSource>(effects);
+        controller.background = Backdrop();
+        Add<BackLightEffect>(GameObject.Find("Back Effects"));
+        controller.backgroundCanvas = Obj("BackgroundCanvas").transform;
+        controller.textContainer = Obj("TextContainer").transform;
+        controller.effectsCanvas = Obj("EffectsCanvas").transform;
+        Add<AnimatedBackgroundEffect>(Obj("AnimatedBackground"));
+        Add<SecondBackgroundEffect>(Obj("SecondBackgroundEffect"));
+        Add<BackgroundEffect>(Obj("BackgroundEffect"));
+        GameObject filters = Obj("Filters");
+        Add<FilterEffect>(filters);
+        ShowVisuals(filters, "Filter");
         PauseAndBack(effects);
     }
 }

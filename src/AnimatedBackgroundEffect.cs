@@ -5,9 +5,9 @@ public class AnimatedBackgroundEffect : EBEffect {
 
 	public void Awake(){
 		
-		// Needs a PlayEntrance component on EntranceEffects. The object hides itself unless
+		// Needs an EBPlaybackController on EntranceEffects. The object hides itself unless
 		// animateBackground is set.
-		PlayEntrance pE = GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>();
+		EBPlaybackController pE = GameObject.Find("EntranceEffects").GetComponent<EBPlaybackController>();
 		
 		if (!pE.animateBackground)
 		{

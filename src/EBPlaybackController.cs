@@ -33,13 +33,6 @@ public class EBPlaybackController : MonoBehaviour {
 		//Load Effect from Loaded Entrance 
 		string effectSelected = PlayerPrefs.GetString("effectSelected");
 
-		//Test Purpose
-		backgroundSelected = "dortedex_anim_mock_bg_green_x";
-		effectSelected = "effect3";
-
-
-		PlayerPrefs.SetString ("finalText", "This is test text");
-
 		//Run Functions to play intended Background/Effect
 		PlayMusic ();
 		// Text runs first: it creates the objects tagged SuperstarText that the font settings are
@@ -152,8 +145,9 @@ public class EBPlaybackController : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Each case spawns its prefabs and reparents them. An unknown effect name spawns nothing, and
-	/// a missing prefab makes the parenting line throw.
+	/// Each case sets the flags its effect scripts read in Awake, then spawns its prefabs and
+	/// reparents them. An unknown effect name spawns nothing, and a missing prefab makes the
+	/// parenting line throw.
 	/// </summary>
 	private void _setEffects(string pEffectSelected){
 		GameObject effect = null;
@@ -170,6 +164,7 @@ public class EBPlaybackController : MonoBehaviour {
 			effect.transform.parent = effectsCanvas;
 			break;
 		case "effect2":
+			lightningOn = true;
 			effect = Instantiate (Resources.Load("Effects/Smoke - Low")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Spotlight - Bottom Only")) as GameObject;
@@ -180,12 +175,15 @@ public class EBPlaybackController : MonoBehaviour {
 			effect.transform.parent = effectsCanvas;
 			break;
 		case "effect3":
+			steamSequence = true;
 			effect = Instantiate (Resources.Load("Effects/Steam Sequence")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Explosion")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			break;
 		case "effect4":
+			loopSpotlights = true;
+			distortStatic = true;
 			effect = Instantiate (Resources.Load("Effects/Spotlight - looping")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Sparks - Colored")) as GameObject;
@@ -196,6 +194,7 @@ public class EBPlaybackController : MonoBehaviour {
 			effect.transform.parent = effectsCanvas;
 			break;
 		case "effect5":
+			laserCornerOn = true;
 			effect = Instantiate (Resources.Load("Effects/Lasers")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Spotlight - Top & Bottom")) as GameObject;
@@ -204,6 +203,9 @@ public class EBPlaybackController : MonoBehaviour {
 			effect.transform.parent = effectsCanvas;
 			break;
 		case "effect6":
+			laserCornerOn = true;
+			steamSequenceBack = true;
+			distortStaticandGrid = true;
 			effect = Instantiate (Resources.Load("Effects/Lasers")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Steam Sequence")) as GameObject;
@@ -214,7 +216,7 @@ public class EBPlaybackController : MonoBehaviour {
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Fire Line")) as GameObject;
 			effect.transform.parent = effectsCanvas;
-			effect = Instantiate (Resources.Load("Effects/")) as GameObject;
+			effect = Instantiate (Resources.Load("Effects/Distortion")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Sparks - Center")) as GameObject;
 			effect.transform.parent = effectsCanvas;

@@ -13,7 +13,7 @@ public class FilterEffect : EBEffect
     {
         // Every filter object must exist and be active at Awake. GameObject.Find skips inactive
         // objects, and each result is used without a null check.
-        PlayEntrance script = GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>();
+        EBPlaybackController script = GameObject.Find("EntranceEffects").GetComponent<EBPlaybackController>();
         if (script.greenFilterOn) {
             this.filter = GameObject.Find ("GreenColorFilter");
             GameObject tempFilter = GameObject.Find ("BlueColorFilter");
