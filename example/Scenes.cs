@@ -17,6 +17,7 @@ public static partial class Scenes
         Asset<AudioClip>("Songs/Menu Theme", "Menu Theme");
         RegisterBuilderResources();
         RegisterEntranceResources();
+        Engine.RegisterScene("Superstars", Superstars);
     }
 
     static void LoadingScene()

@@ -6,7 +6,7 @@ public class CheckConnection : MonoBehaviour {
 	public GameObject playButton;
 	public GameObject noConnect;
 	Ping ping;
-	private string pingAddress = "8.8.8.8";
+	public string pingAddress = "8.8.8.8";
 	private float waitingTime = 2.0f;
 	private float pingStartTime;
 	

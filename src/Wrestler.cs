@@ -47,6 +47,7 @@ public class Wrestler : MonoBehaviour {
     private void RemoveHighlight()
     {
         isSelected = false;
+        wrestlerSprite.sprite = normalState;
         textGlow.SetActive(false);
         frontText.resizeTextMaxSize = 30;
         frontText.color = new Color(1, 1, 1);
