@@ -22,6 +22,7 @@ public static class Host
         taps.Clear();
         drags.Clear();
         Application.persistentDataPath = deviceFolder;
+        System.IO.Directory.CreateDirectory(deviceFolder);
         Scenes.Register();
     }
 

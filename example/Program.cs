@@ -20,7 +20,7 @@ public static class Program
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "entrance-builder");
         Host.Start(folder);
         Engine.Reported += line => Console.WriteLine(Time.time.ToString("0.00").PadLeft(7) + "  " + line);
-        int leading = args.Skip(1).TakeWhile(a => a.StartsWith("device:")).Count();
+        int leading = args.Skip(1).TakeWhile(a => a.StartsWith("device:") && !a.StartsWith("device:photo=")).Count();
         foreach (string step in args.Skip(1).Take(leading)) Host.Run(step);
         Engine.LoadScene(args[0]);
         Engine.Play(1);

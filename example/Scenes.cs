@@ -18,6 +18,7 @@ public static partial class Scenes
         RegisterBuilderResources();
         RegisterEntranceResources();
         Engine.RegisterScene("Superstars", Superstars);
+        Engine.RegisterScene("Record", Record);
     }
 
     static void LoadingScene()

@@ -140,10 +140,17 @@ public class RecordVideo : MonoBehaviourGUI
 	
 	void OnEnable()
 	{
+		EtceteraAndroidManager.videoRecordingSucceededEvent += videoRecorded;
 	}
 	
 	void OnDisable()
 	{
+		EtceteraAndroidManager.videoRecordingSucceededEvent -= videoRecorded;
+	}
+
+	void videoRecorded( string path )
+	{
+		saveSpot.SaveVideo( path );
 	}
 	void OnVideoBrowsed( string vidPath )
 	{

@@ -26,7 +26,6 @@ namespace Prime31
         public static void promptToTakeVideo(string name)
         {
             string path = Path.Combine(Application.persistentDataPath, name);
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(path, "placeholder video");
             Engine.Report("video recorded: " + path);
             EtceteraAndroidManager.RaiseVideoRecordingSucceeded(path);

@@ -145,7 +145,6 @@ namespace UnityEngine
         public static void SetString(string key, string value)
         {
             Prefs()[key] = value;
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(prefs));
             Engine.Report(null, "PlayerPrefs " + key + " = \"" + value + "\"");
         }
