@@ -7,11 +7,7 @@ public class EBPlaybackTests : GameTest
 {
     void Play(string backdrop, string effect)
     {
-        PlayerPrefs.SetString("backgroundSelected", backdrop);
-        PlayerPrefs.SetString("effectSelected", effect);
-        PlayerPrefs.SetString("SongSelected", "Burn It Down");
-        PlayerPrefs.SetString("fontSelected", "LeagueSpartan-Bold (UnityEngine.Font)");
-        PlayerPrefs.SetString("finalText", "Hulk");
+        SaveEntrance(backdrop, effect, "LeagueSpartan-Bold", "Burn It Down");
         Engine.LoadScene("EntranceScene");
     }
 

@@ -32,6 +32,16 @@ public abstract class GameTest : IDisposable
         Engine.Play(1);
     }
 
+    /// <summary>The choices the builder saves for the entrance scenes to play.</summary>
+    protected static void SaveEntrance(string backdrop, string effect, string font = "Mostwasted", string song = "The Game")
+    {
+        PlayerPrefs.SetString("backgroundSelected", backdrop);
+        PlayerPrefs.SetString("effectSelected", effect);
+        PlayerPrefs.SetString("SongSelected", song);
+        PlayerPrefs.SetString("fontSelected", font + " (UnityEngine.Font)");
+        PlayerPrefs.SetString("finalText", "Hulk");
+    }
+
     protected static void Steps(params string[] steps)
     {
         foreach (string step in steps) Host.Run(step);

@@ -9,11 +9,7 @@ public class PlayEntranceTests : GameTest
 {
     void Play(string backdrop, string effect, string font = "Mostwasted", string scene = "EntranceScene1")
     {
-        PlayerPrefs.SetString("backgroundSelected", backdrop);
-        PlayerPrefs.SetString("effectSelected", effect);
-        PlayerPrefs.SetString("SongSelected", "The Game");
-        PlayerPrefs.SetString("fontSelected", font + " (UnityEngine.Font)");
-        PlayerPrefs.SetString("finalText", "Hulk");
+        SaveEntrance(backdrop, effect, font);
         Engine.LoadScene(scene);
         Engine.Step();
     }

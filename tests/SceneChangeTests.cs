@@ -10,10 +10,7 @@ public class SceneChangeTests : GameTest
     [Fact]
     public void PauseStopsTimeAndTheSongAndResumeStartsThemAgain()
     {
-        PlayerPrefs.SetString("backgroundSelected", "dortedex_anim_mock_bg_ice");
-        PlayerPrefs.SetString("effectSelected", "effect2");
-        PlayerPrefs.SetString("SongSelected", "The Game");
-        PlayerPrefs.SetString("fontSelected", "Mostwasted (UnityEngine.Font)");
+        SaveEntrance("dortedex_anim_mock_bg_ice", "effect2");
         Load("EntranceScene6");
         Transform bar = Find("TopBar").transform;
         Steps("tap:PauseButton");
@@ -105,9 +102,7 @@ public class SceneChangeTests : GameTest
         Steps("wait:0.2");
         Assert.Equal("MainMenu", PlayerPrefs.GetString("LevelToLoad"));
 
-        PlayerPrefs.SetString("backgroundSelected", "dortedex_anim_mock_bg_ice");
-        PlayerPrefs.SetString("effectSelected", "effect1");
-        PlayerPrefs.SetString("fontSelected", "Mostwasted (UnityEngine.Font)");
+        SaveEntrance("dortedex_anim_mock_bg_ice", "effect1");
         Time.timeScale = 0;
         Load("EntranceScene");
         Assert.Equal(1, Time.timeScale);
