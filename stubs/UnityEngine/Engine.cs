@@ -28,7 +28,6 @@ namespace UnityEngine
         public static readonly List<Exception> Errors = new List<Exception>();
         public static int frameCount { get; private set; }
         public static double time { get; private set; }
-        public static string loadedScene { get; private set; }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
@@ -61,7 +60,7 @@ namespace UnityEngine
             foreach (GameObject go in objects.ToList()) Unload(go);
             objects.Clear(); coroutines.Clear(); toDestroy.Clear(); additive.Clear();
             moving.Clear(); movePrinted.Clear(); scenes.Clear(); Errors.Clear();
-            nextLevel = null; loadedScene = null; frameCount = 0; time = 0;
+            nextLevel = null; frameCount = 0; time = 0;
             Time.Reset(); Input.Reset(); Screen.Reset(); Application.Reset();
             PlayerPrefs.Reset(); Resources.Reset(); TouchScreenKeyboard.Reset(); Ping.answersHeld = false;
             WebCamTexture.devices = new WebCamDevice[0];
@@ -81,7 +80,6 @@ namespace UnityEngine
             try { build(); } finally { building = false; }
             List<GameObject> made = objects.Skip(first).ToList();
             foreach (GameObject go in made) go.live = true;
-            loadedScene = name;
             Report((add ? "scene added: " : "scene loaded: ") + name);
             foreach (GameObject go in made)
                 if (!go.destroyed && go.activeInHierarchy) Wake(go);
@@ -269,8 +267,7 @@ namespace UnityEngine
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { owner = owner };
-            co.stack.Push(routine);
+            Coroutine co = new Coroutine { owner = owner, routine = routine };
             if (!owner.gameObject.activeInHierarchy)
             {
                 Errors.Add(new InvalidOperationException("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!"));
@@ -284,30 +281,17 @@ namespace UnityEngine
 
         static void Advance(Coroutine co)
         {
-            while (!co.done)
+            try { co.done = !co.routine.MoveNext(); }
+            catch (Exception e)
             {
-                IEnumerator top = co.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e)
-                {
-                    Errors.Add(e);
-                    Console.Error.WriteLine(co.owner.GetType().Name + " coroutine: " + e);
-                    co.done = true;
-                    return;
-                }
-                if (!more)
-                {
-                    co.stack.Pop();
-                    if (co.stack.Count == 0) co.done = true;
-                    continue;
-                }
-                if (top.Current is IEnumerator nested) { co.stack.Push(nested); continue; }
-                co.wait = top.Current;
-                co.since = frameCount;
-                co.until = time + ((top.Current as WaitForSeconds)?.seconds ?? 0);
-                return;
+                Errors.Add(e);
+                Console.Error.WriteLine(co.owner.GetType().Name + " coroutine: " + e);
+                co.done = true;
             }
+            if (co.done) return;
+            co.wait = co.routine.Current;
+            co.since = frameCount;
+            co.until = time + ((co.wait as WaitForSeconds)?.seconds ?? 0);
         }
 
         internal static void Moved(Transform t)
@@ -344,7 +328,6 @@ namespace UnityEngine
             if (w is WaitForSeconds) return time >= co.until - 1e-4;
             if (w is WaitForEndOfFrame) return false;
             if (w is AsyncOperation op) return op.isDone;
-            if (w is Coroutine other) return other.done;
             return frameCount > co.since;
         }
     }

@@ -179,7 +179,7 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal readonly Stack<System.Collections.IEnumerator> stack = new Stack<System.Collections.IEnumerator>();
+        internal System.Collections.IEnumerator routine;
         internal object wait;
         internal int since;
         internal double until;
