@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly List<KeyValuePair<string, AsyncOperation>> additive = new List<KeyValuePair<string, AsyncOperation>>();
         static readonly Dictionary<Transform, int> moving = new Dictionary<Transform, int>();
         static readonly Dictionary<Transform, int> movePrinted = new Dictionary<Transform, int>();
+        static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static string nextLevel;
         static bool building, buildingPrefab;
 
@@ -144,9 +145,13 @@ namespace UnityEngine
 
         static void Call(MonoBehaviour mb, string method)
         {
-            MethodInfo m = null;
-            for (Type t = mb.GetType(); m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+            var key = (mb.GetType(), method);
+            if (!messages.TryGetValue(key, out MethodInfo m))
+            {
+                for (Type t = mb.GetType(); m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                    m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                messages[key] = m;
+            }
             if (m == null) return;
             try
             {
