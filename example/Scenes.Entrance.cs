@@ -62,8 +62,7 @@ public static partial class Scenes
                 effect.AddComponent(prefab.Value);
                 ShowVisuals(effect, prefab.Value.Name.Replace("Effect", "") switch
                 {
-                    "Spotlight" => "Spotlights", "DistWarp" => "distWarp", "BottomOnlySpotlight" => "BottomOnlySpotlight",
-                    "CenterSparkExplosion" => "CenterSparkExplosion", string name => name,
+                    "Spotlight" => "Spotlights", "DistWarp" => "distWarp", string name => name,
                 });
                 return effect;
             }));
