@@ -38,7 +38,6 @@ public static partial class Scenes
         GameObject notice = Obj("NoConnection", null, null, false);
         Label("NoConnectionText", notice, "NO INTERNET CONNECTION");
         GameObject play = wrap.playButton = Button("PlayButton", null, null);
-        play.GetComponent<Button>().interactable = false;
         PlayVideo video = Add<PlayVideo>(play, p => { p.SuperstarHolder = root; p.connectionNotification = notice; });
         OnTap(play, video.playVideoOnDevice);
         CheckConnection check = Add<CheckConnection>(play, c => { c.playButton = play; c.noConnect = notice; c.pingAddress = "127.0.0.1"; });

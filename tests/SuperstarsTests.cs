@@ -12,6 +12,8 @@ public class SuperstarsTests : GameTest
     public void ScrollingToAWrestlerAndPlayingShowsItsVideo()
     {
         Load("Superstars");
+        Steps("wait:1", "tap:PlayButton", "wait:0.5");
+        Assert.Contains("movie played: http://videos.example/JohnCena.mp4", heard);
         Steps("tap:RightArrow", "wait:1", "tap:PlayButton", "wait:0.5");
         Assert.Equal("Bryan", Centred());
         Assert.Contains("movie played: http://videos.example/Bryan.mp4", heard);
