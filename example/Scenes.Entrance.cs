@@ -45,6 +45,7 @@ public static partial class Scenes
         ["Text Explosion"] = typeof(TextExplosionEffect), ["Distortion"] = typeof(DistWarpEffect), ["Lasers"] = typeof(LasersEffect),
         ["Spotlight - Top & Bottom"] = typeof(TopBottomSpotlightsEffect), ["Sparks - Bottom Center"] = typeof(BottomCenterSparksEffect),
         ["Spotlight - Colored"] = typeof(ColoredSpotlightsEffect), ["Fire Line"] = typeof(FireLineEffect), ["Sparks - Center"] = typeof(CenterSparkExplosionEffect),
+        ["Static"] = typeof(StaticEffect), ["Static Frames"] = typeof(StaticFramesEffect), ["Sparks - Shooting"] = typeof(ShootingSparksEffect),
     };
 
     static void RegisterEntranceResources()

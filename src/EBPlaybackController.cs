@@ -66,6 +66,10 @@ public class EBPlaybackController : MonoBehaviour {
 			backLightOff = true;
 			greenFilterOn = true;
 			staticFramesOn = true;
+			GameObject effect = Instantiate (Resources.Load("Effects/Static")) as GameObject;
+			effect.transform.parent = effectsCanvas;
+			effect = Instantiate (Resources.Load("Effects/Static Frames")) as GameObject;
+			effect.transform.parent = effectsCanvas;
 			break;
 		case "dortedex_anim_mock_bg_ice":
 			blueFilterOn = true;
@@ -199,7 +203,7 @@ public class EBPlaybackController : MonoBehaviour {
 			effect.transform.parent = effectsCanvas;
 			effect = Instantiate (Resources.Load("Effects/Spotlight - Top & Bottom")) as GameObject;
 			effect.transform.parent = effectsCanvas;
-			effect = Instantiate (Resources.Load("Effects/Sparks")) as GameObject;
+			effect = Instantiate (Resources.Load("Effects/Sparks - Shooting")) as GameObject;
 			effect.transform.parent = effectsCanvas;
 			break;
 		case "effect6":

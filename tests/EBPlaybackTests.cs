@@ -44,7 +44,7 @@ public class EBPlaybackTests : GameTest
             ("effect2", "Smoke - Low|Spotlight - Bottom Only|Sparks - Impact|Lightning", "", "lightningOn"),
             ("effect3", "Steam Sequence|Explosion", "", "steamSequence"),
             ("effect4", "Spotlight - looping|Sparks - Colored|Text Explosion|Distortion", "", "distortStatic loopSpotlights"),
-            ("effect5", "Lasers|Spotlight - Top & Bottom|Sparks", "", "laserCornerOn"),
+            ("effect5", "Lasers|Spotlight - Top & Bottom|Sparks - Shooting", "", "laserCornerOn"),
             ("effect6", "Lasers|Steam Sequence|Sparks - Bottom Center|Spotlight - Colored|Fire Line|Distortion|Sparks - Center", "", "distortStaticandGrid laserCornerOn steamSequenceBack"),
         };
         string[] flags = { "distortStatic", "distortStaticandGrid", "lightningOn", "steamSequenceBack", "laserCornerOn", "steamSequence", "loopSpotlights" };
@@ -67,13 +67,20 @@ public class EBPlaybackTests : GameTest
         Assert.Null(Find("AnimatedBackground"));
         Assert.Null(Find("SecondBackground"));
         Assert.Null(Find("BlueColorFilter"));
+        Assert.NotNull(Find("Static(Clone)"));
+        Assert.Same(Find("EffectsCanvas").transform, Find("Static Frames(Clone)").transform.parent);
         Engine.Play(3);
         Assert.NotNull(Find("GreenColorFilter"));
+        Assert.Null(Find("NoSignal"));
+        Engine.Play(0.3f);
+        Assert.NotNull(Find("NoSignal"));
 
         Play("dortedex_anim_mock_bg_fire_burst", "effect1");
         Assert.NotNull(Find("Back Effects"));
         Assert.Null(Find("Background"));
         Assert.Equal("dortedex_anim_mock_bg_red_x", Get<Image>("SecondBackground").sprite.name);
+        Assert.Null(Find("Static(Clone)"));
+        Assert.Null(Find("Static Frames(Clone)"));
 
         Play("merican_flag_1_0001", "effect1");
         Assert.NotNull(Find("AnimatedBackground"));
