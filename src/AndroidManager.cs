@@ -85,7 +85,6 @@ public class AndroidManager : MonoBehaviourGUI
 		tex.ReadPixels( new Rect( 0, 0, Screen.width, Screen.height ), 0, 0, false );
 		byte[] bytes = tex.EncodeToPNG();
 		thumbnail = tex;
-		Destroy( tex );
 		
 		// save our test image (could also pass in the screenshot from the Unity Android Screenshots plugin)
 		var path = Path.Combine( Application.persistentDataPath, imageName );

@@ -1130,6 +1130,7 @@ public class EffectsPlayer : MonoBehaviour {
 		}
 		yield return new WaitForSeconds (1f);
 		explosion [0].SetActive (false);
+		explosion [1].SetActive (false);
 		explosion [2].SetActive (false);
 		StartCoroutine (Explosions ());
 	}

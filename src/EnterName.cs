@@ -7,7 +7,7 @@ public class EnterName : MonoBehaviour
 
 	public void Update()
 	{	
-		if(TouchScreenKeyboard.visible)
+		if(keyboard != null && TouchScreenKeyboard.visible)
 		{
 			wasActive = true;
 			FontButton.sharedText = keyboard.text;
@@ -31,6 +31,7 @@ public class EnterName : MonoBehaviour
 			
 			GetComponentInParent<SaveSpot>().SaveSpotName();
 			wasActive = false;
+			keyboard = null;
 		}
 	}
 

@@ -75,9 +75,8 @@ public class ExplosionEffect : EBEffect
         backLightColor.color = new Color (1f, 1f, 1f, 0.8f);
 
         yield return new WaitForSeconds(1);
-        // The big explosion in slot 1 is never switched off here, so after the first cycle it
-        // stays on.
         this.explosion[0].SetActive(false);
+        this.explosion[1].SetActive(false);
         this.explosion[2].SetActive(false);
 
         // Each cycle starts a fresh coroutine as the old one ends. Only one instance runs at a

@@ -274,7 +274,7 @@ public class ResizeWrap : MonoBehaviour {
 			playButton.GetComponent<Button> ().interactable = true;
 		}
 		
-		// Sets the speed sign by which side the target is on; exactly 0 stops at once.
+		// Sets the speed sign by which side the target is on; exactly 0 snaps at once.
 		_closestIndex = findClosetToCenter();
 		if(wrestlers[_closestIndex].transform.localPosition.x > 0f)
 		{
@@ -282,7 +282,7 @@ public class ResizeWrap : MonoBehaviour {
 		}
 		else if(wrestlers[_closestIndex].transform.localPosition.x == 0f)
 		{
-			_setStateDrag(StateDrag.None);
+			_snapSuperstar();
 		}
 		else
 		{

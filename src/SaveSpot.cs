@@ -37,6 +37,7 @@ public class SaveSpot : MonoBehaviour {
         // A missing key returns an empty string, so empty means the slot holds no recording.
         if (videoPath != string.Empty) {
             isEmpty = false;
+            vidOrientation = PlayerPrefs.GetString ("direction" + saveSpot);
             string valueTitle = "title" + saveSpot;
             string titleValue = PlayerPrefs.GetString (valueTitle);
             for (int i = 0; i < texts.Length; i++) {
@@ -76,9 +77,8 @@ public class SaveSpot : MonoBehaviour {
     /// </summary>
     public void SetSpotThumb(Texture2D thumbnail){
         thumbnail.wrapMode = TextureWrapMode.Clamp;
-        // The sprite rect is the button's own rect, so the texture is assumed to be at least that
-        // size.
-        GetComponent<Image>().sprite = Sprite.Create(thumbnail, this.gameObject.GetComponent<RectTransform>().rect, this.gameObject.GetComponent<RectTransform>().pivot);
+        // The sprite covers the whole texture, which the button shows at its own size.
+        GetComponent<Image>().sprite = Sprite.Create(thumbnail, new Rect(0, 0, thumbnail.width, thumbnail.height), this.gameObject.GetComponent<RectTransform>().pivot);
 
         byte[] bytes = thumbnail.EncodeToPNG ();
         File.WriteAllBytes (Application.persistentDataPath + "/SavedScreen" + saveSpot + ".png", bytes);
@@ -98,7 +98,7 @@ public class SaveSpot : MonoBehaviour {
         Texture2D fileTexture = new Texture2D (1,1);
         fileTexture.LoadImage (fileBytes);
 
-        GetComponent<Image>().sprite = Sprite.Create(fileTexture, this.gameObject.GetComponent<RectTransform>().rect, this.gameObject.GetComponent<RectTransform>().pivot);
+        GetComponent<Image>().sprite = Sprite.Create(fileTexture, new Rect(0, 0, fileTexture.width, fileTexture.height), this.gameObject.GetComponent<RectTransform>().pivot);
         GetComponent<Image> ().material = materialToUse;
 
         fileTexture.wrapMode = TextureWrapMode.Clamp;
@@ -151,6 +151,7 @@ public class SaveSpot : MonoBehaviour {
             for (int i = 0; i < texts.Length; i++) {
                 texts [i].text = "Video " + saveSpot;
             }
+            PlayerPrefs.SetString ("title" + saveSpot, "Video " + saveSpot);
 
             string dirValue = "direction" + saveSpot;
 

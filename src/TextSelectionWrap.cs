@@ -113,7 +113,7 @@ public class TextSelectionWrap : MonoBehaviour {
 		for(int i = 0; i < Fonts.Length; i++){
 
 			if (!Fonts[i].Equals (theCurrentText)) {
-				Fonts[i].GetComponent<InputField> ().textComponent.text = theText;
+				Fonts[i].GetComponent<InputField> ().text = theText;
 			}
 		}
 	}

@@ -172,6 +172,17 @@ public class PlayEntranceTests : GameTest
     }
 
     [Fact]
+    public void TheBigExplosionGoesOffAtTheEndOfEachCycle()
+    {
+        Play("dortedex_anim_mock_bg_ice", "effect3");
+        Engine.Play(4);
+        Assert.NotNull(Find("bigExplosion"));
+        Engine.Play(1.2f);
+        Assert.Null(Find("bigExplosion"));
+        Assert.NotNull(Find("middleExplosion"));
+    }
+
+    [Fact]
     public void StaticFramesShowOnlyWithStaticFramesOn()
     {
         Play("dortedex_anim_mock_bg_green_x", "effect3");

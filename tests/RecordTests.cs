@@ -32,6 +32,7 @@ public class RecordTests : GameTest
         Assert.Equal("Ring walk", SlotText(2));
         Steps("tap:SaveSpot2", "tap:LoadButton");
         Assert.Contains("movie played: " + video, heard);
+        Assert.Equal("left", Organizer.currentVidOrientation);
         Steps("tap:EraseButton");
         Assert.Equal("Empty", SlotText(2));
         Assert.Equal("", PlayerPrefs.GetString("video2") + PlayerPrefs.GetString("title2") + PlayerPrefs.GetString("direction2"));
@@ -113,6 +114,7 @@ public class RecordTests : GameTest
         Organizer.SaveThumbnailPath(other);
         saved.LoadImage(File.ReadAllBytes(Path.Combine(folder, "SavedScreen6.png")));
         Assert.Equal(5, saved.width);
+        Assert.Equal(5, Get<Image>("SaveSpot6").sprite.texture.width);
 
         RecordVideo recorder = Get<RecordVideo>("RecordButton");
         recorder.StartCoroutine(recorder.takeScreenshotAndroid());
@@ -123,6 +125,7 @@ public class RecordTests : GameTest
         Assert.False(recorder.cameraTexture.isPlaying);
         string still = Path.Combine(folder, "AndroidImage5");
         Assert.Equal(still, Get<AndroidManager>("ui").imagePath);
+        Assert.True(Get<AndroidManager>("ui").thumbnail);
         saved.LoadImage(File.ReadAllBytes(still));
         Assert.Equal(120, saved.width);
         Assert.Equal(200, saved.height);

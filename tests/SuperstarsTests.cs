@@ -59,6 +59,11 @@ public class SuperstarsTests : GameTest
         Assert.All(Scenes.Wrestlers, w => Assert.Equal(System.Math.Round(Find(w).transform.localPosition.x / spacing), Find(w).transform.localPosition.x / spacing, 3));
         Assert.EndsWith(centred + ".mp4", Wrap.superstarUrl);
         Assert.Equal("Roman", centred);
+
+        Steps("drag:Superstars:0");
+        Assert.Equal("Roman", Centred());
+        Assert.NotNull(Find("FrontGlow"));
+        Assert.Equal(1f, Get<SpriteRenderer>("Fireworks").color.a);
     }
 
     [Fact]

@@ -213,7 +213,6 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Rect rect = new Rect(0, 0, 100, 100);
         public Vector2 pivot = new Vector2(0.5f, 0.5f);
     }
 }

@@ -192,6 +192,8 @@ namespace UnityEngine
         public Texture2D texture { get; private set; }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
         {
+            if (rect.x < 0 || rect.y < 0 || rect.x + rect.width > texture.width || rect.y + rect.height > texture.height)
+                throw new ArgumentException("Could not create sprite (" + rect.x + ", " + rect.y + ", " + rect.width + ", " + rect.height + ") from a " + texture.width + "x" + texture.height + " texture.");
             return new Sprite { texture = texture, name = texture.name };
         }
     }
