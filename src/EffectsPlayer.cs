@@ -119,21 +119,21 @@ public class EffectsPlayer : MonoBehaviour {
 		case EffectType.Filter:
 			if(GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>().greenFilterOn){
 				filter = GameObject.Find("GreenColorFilter");
-				GameObject.Find("BlueColorFilter").gameObject.SetActive(false);
-				GameObject.Find("PurpleColorFilter").gameObject.SetActive(false);
+				GameObject.Find("BlueColorFilter").SetActive(false);
+				GameObject.Find("PurpleColorFilter").SetActive(false);
 				// The green filter runs the inverted sequence, starting visible (see
 				// FlashRedFilter).
 				StartCoroutine(FlashRedFilter());
 			}else if(GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>().blueFilterOn){
 				filter = GameObject.Find("BlueColorFilter");
-				GameObject.Find("GreenColorFilter").gameObject.SetActive(false);
-				GameObject.Find("PurpleColorFilter").gameObject.SetActive(false);
+				GameObject.Find("GreenColorFilter").SetActive(false);
+				GameObject.Find("PurpleColorFilter").SetActive(false);
 				StartCoroutine(FlashFilter());
 			}else if(!GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>().blueFilterOn
 			   && !GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>().greenFilterOn
 				&& !GameObject.Find("EntranceEffects").GetComponent<PlayEntrance>().purpleFilterOn){
-				GameObject.Find("GreenColorFilter").gameObject.SetActive(false);
-				GameObject.Find("BlueColorFilter").gameObject.SetActive(false);
+				GameObject.Find("GreenColorFilter").SetActive(false);
+				GameObject.Find("BlueColorFilter").SetActive(false);
 			}
 			break;
 		case EffectType.TopBottomSpotlights:

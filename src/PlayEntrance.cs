@@ -74,10 +74,9 @@ public class PlayEntrance : MonoBehaviour {
 		superstarText = text.GetComponent<Text> ();
 		
 		audio = this.GetComponent<AudioSource>();
-		AudioClip trackSelect = new AudioClip();
 		// Loads "Songs/<SongSelected>" from Resources; an unknown name gives a null clip and no
 		// sound.
-		trackSelect = (AudioClip)Resources.Load (("Songs/" +PlayerPrefs.GetString("SongSelected")),typeof(AudioClip));
+		AudioClip trackSelect = (AudioClip)Resources.Load (("Songs/" +PlayerPrefs.GetString("SongSelected")),typeof(AudioClip));
 		audio.clip = trackSelect;
 		audio.Play();
 		

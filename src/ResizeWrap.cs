@@ -93,7 +93,7 @@ public class ResizeWrap : MonoBehaviour {
 			setZ();
 		}
 
-		switch((StateDrag)_stateDrag)
+		switch(_stateDrag)
 		{
 		case StateDrag.Active:
 			_updateDragActive();
@@ -112,15 +112,15 @@ public class ResizeWrap : MonoBehaviour {
 	{
 		// Four wrestlers and a bit fit the screen width; at 1280 pixels the spacing is about
 		// 304.8.
-		float wrapLength = (float)Screen.width / 4.2f;
+		float wrapLength = Screen.width / 4.2f;
 
 		wrestlerLength = wrapLength;
 
 		// Centres the row: 22 wrestlers give 11, so the first starts at -11 spacings.
 		if (wrestlers.Length % 2 == 1) {
-			startingPointNumber = (((float)wrestlers.Length)-1.0f) / 2.0f;
+			startingPointNumber = (wrestlers.Length-1.0f) / 2.0f;
 		} else {
-			startingPointNumber = ((float)wrestlers.Length) / 2.0f;
+			startingPointNumber = wrestlers.Length / 2.0f;
 		}
 
 
@@ -357,7 +357,7 @@ public class ResizeWrap : MonoBehaviour {
 
 	private void _setScrollDirection( ScrollDirection pScrollDirection ){
 		// Equal values return early; zero speed keeps the old direction.
-		if(_scrollDirection.Equals ((ScrollDirection)pScrollDirection))
+		if(_scrollDirection.Equals (pScrollDirection))
 		{
 			return;
 		}
@@ -373,11 +373,11 @@ public class ResizeWrap : MonoBehaviour {
 	}
 
 	public bool wasScrollingLeft(){
-		return _scrollDirection.Equals ((ScrollDirection)(ScrollDirection.Left));
+		return _scrollDirection.Equals (ScrollDirection.Left);
 	}
 
 	public bool wasScrollingRight(){
-		return _scrollDirection.Equals ((ScrollDirection)(ScrollDirection.Right));
+		return _scrollDirection.Equals (ScrollDirection.Right);
 	}
 
 
@@ -386,7 +386,7 @@ public class ResizeWrap : MonoBehaviour {
 		// Only None clears velocity and direction; Animate picks its target here.
 		Debug.Log (pState);
 		_stateDrag = pState;
-		switch((StateDrag)pState)
+		switch(pState)
 		{
 		case StateDrag.None:
 			_scrollVelocityX = 0.0f;
@@ -404,7 +404,7 @@ public class ResizeWrap : MonoBehaviour {
 	}
 	
 	public bool isDragging(){
-		return _stateDrag.Equals ((StateDrag)StateDrag.Active);
+		return _stateDrag.Equals (StateDrag.Active);
 	}
 
 	public void startDrag(){
