@@ -16,10 +16,8 @@ public class CheckConnection : MonoBehaviour {
 	}
 	
 	public void CheckConnect () {
-		bool flag;
 		// Only ReachableViaLocalAreaNetwork counts; mobile data is treated as no connection.
-		flag = Application.internetReachability == NetworkReachability.ReachableViaLocalAreaNetwork;
-		if (flag == false) {
+		if (Application.internetReachability != NetworkReachability.ReachableViaLocalAreaNetwork) {
 			InternetIsNotAvailable();
 		}
 		else {

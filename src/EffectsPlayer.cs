@@ -466,8 +466,7 @@ public class EffectsPlayer : MonoBehaviour {
 				secondBackground.GetComponent<Image>().sprite = 
 				Resources.Load ("backdrops/wwe_anim_mock_bg_fire_burst", typeof(Sprite)) as Sprite;
 			} else {
-				GameObject secondBackground = GameObject.Find ("SecondBackground");
-				secondBackground.SetActive(false);
+				GameObject.Find ("SecondBackground").SetActive(false);
 			}
 			break;
 		}

@@ -16,34 +16,25 @@ public class FilterEffect : EBEffect
         EBPlaybackController script = GameObject.Find("EntranceEffects").GetComponent<EBPlaybackController>();
         if (script.greenFilterOn) {
             this.filter = GameObject.Find ("GreenColorFilter");
-            GameObject tempFilter = GameObject.Find ("BlueColorFilter");
-            tempFilter.gameObject.SetActive (false);
-            tempFilter = GameObject.Find ("PurpleColorFilter");
-            tempFilter.gameObject.SetActive (false);
+            GameObject.Find ("BlueColorFilter").SetActive (false);
+            GameObject.Find ("PurpleColorFilter").SetActive (false);
             StartCoroutine (PlayEffectSequence ());
         } else if (script.blueFilterOn) {
             this.filter = GameObject.Find ("BlueColorFilter");
-            GameObject tempFilter = GameObject.Find ("GreenColorFilter");
-            tempFilter.gameObject.SetActive (false);
-            tempFilter = GameObject.Find ("PurpleColorFilter");
-            tempFilter.gameObject.SetActive (false);
+            GameObject.Find ("GreenColorFilter").SetActive (false);
+            GameObject.Find ("PurpleColorFilter").SetActive (false);
             StartCoroutine(PlayEffectSequence());
 
         } else if (script.purpleFilterOn) {
             this.filter = GameObject.Find ("PurpleColorFilter");
-            GameObject tempFilter = GameObject.Find ("GreenColorFilter");
-            tempFilter.gameObject.SetActive (false);
-            tempFilter = GameObject.Find ("BlueColorFilter");
-            tempFilter.gameObject.SetActive (false);
+            GameObject.Find ("GreenColorFilter").SetActive (false);
+            GameObject.Find ("BlueColorFilter").SetActive (false);
             StartCoroutine (PlayEffectSequence ());
 
         } else {
-            GameObject tempFilter = GameObject.Find ("GreenColorFilter");
-            tempFilter.gameObject.SetActive (false);
-            tempFilter = GameObject.Find ("BlueColorFilter");
-            tempFilter.gameObject.SetActive (false);
-            tempFilter = GameObject.Find("PurpleColorFilter");
-            tempFilter.gameObject.SetActive (false);
+            GameObject.Find ("GreenColorFilter").SetActive (false);
+            GameObject.Find ("BlueColorFilter").SetActive (false);
+            GameObject.Find("PurpleColorFilter").SetActive (false);
         }
     }
 

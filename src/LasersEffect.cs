@@ -41,12 +41,9 @@ public class LasersEffect : EBEffect
             this.lasers [3] = GameObject.Find ("LasersRedRight");
             // The pink and yellow lasers are hidden so that only the green and red set shows on
             // this path.
-            GameObject tempLasers = GameObject.Find ("LasersPinkRight");
-            tempLasers.SetActive (false);
-            tempLasers = GameObject.Find ("LasersPinkLeft");
-            tempLasers.SetActive (false);
-            tempLasers = GameObject.Find ("LasersYellowCenter");
-            tempLasers.SetActive (false);
+            GameObject.Find ("LasersPinkRight").SetActive (false);
+            GameObject.Find ("LasersPinkLeft").SetActive (false);
+            GameObject.Find ("LasersYellowCenter").SetActive (false);
 
             for (int i = 0; i < lasers.Length; i++) {
                 this.lasers[i].SetActive (false);

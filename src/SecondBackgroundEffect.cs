@@ -14,19 +14,17 @@ public class SecondBackgroundEffect : EBEffect
         EBPlaybackController script = GameObject.Find("EntranceEffects").GetComponent<EBPlaybackController>();
 
         if (script.secondBackground) {
-            GameObject tempBackground = GameObject.Find("SecondBackground");
-            GameObject otherTempBackground = GameObject.Find("Background");
+            GameObject secondBackground = GameObject.Find("SecondBackground");
             // The default background is hidden so that the second background, with its loaded red
             // sprite, is the one shown.
-            otherTempBackground.SetActive (false);
+            GameObject.Find("Background").SetActive (false);
             this.background = GameObject.Find ("FlashBackground");
             // Resources.Load returns null if the path is missing, and the as-cast also yields null
             // for a non-sprite. Either way the image is left without a sprite.
-            tempBackground.GetComponent<Image> ().sprite = Resources.Load ("backdrops/dortedex_anim_mock_bg_red_x", typeof(Sprite)) as Sprite;
+            secondBackground.GetComponent<Image> ().sprite = Resources.Load ("backdrops/dortedex_anim_mock_bg_red_x", typeof(Sprite)) as Sprite;
 
         } else {
-            GameObject tempBackground = GameObject.Find("SecondBackground");
-            tempBackground.SetActive (false);
+            GameObject.Find("SecondBackground").SetActive (false);
         }
     }
 
