@@ -107,7 +107,7 @@ public class AndroidManager : MonoBehaviourGUI
 		EtceteraAndroid.scaleImageAtPath( imagePath, 0.1f );
 
 		pathName = imagePath;
-		Texture2D ch1 = EtceteraAndroid.textureFromFileAtPath(imagePath);
-		testPlane.GetComponent<Renderer>().material.mainTexture = ch1;
+		Texture2D texture = EtceteraAndroid.textureFromFileAtPath(imagePath);
+		testPlane.GetComponent<Renderer>().material.mainTexture = texture;
 	}
 }

@@ -124,25 +124,25 @@ public class EBPlaybackController : MonoBehaviour {
 
 		// Applies text and font to every object tagged SuperstarText, not just the ones under the
 		// new instance.
-		GameObject[] fontSizes = GameObject.FindGameObjectsWithTag("SuperstarText");
+		GameObject[] tagObjects = GameObject.FindGameObjectsWithTag("SuperstarText");
 		
-		for (int i = 0; i < fontSizes.Length; i++) {
+		for (int i = 0; i < tagObjects.Length; i++) {
 			
-			fontSizes[i].GetComponent<Text> ().text = PlayerPrefs.GetString ("finalText");
-			fontSizes[i].GetComponent<Text> ().font = (Font)Resources.Load ("Fonts/" + fNameString, typeof(Font));
+			tagObjects[i].GetComponent<Text> ().text = PlayerPrefs.GetString ("finalText");
+			tagObjects[i].GetComponent<Text> ().font = (Font)Resources.Load ("Fonts/" + fNameString, typeof(Font));
 
 			// Fonts not listed keep the resizeTextMaxSize already set on each object.
 			if (fNameString == "square_sans_serif_7"  || fNameString == "Docker Three") {
-				fontSizes [i].GetComponent<Text>().resizeTextMaxSize = 60;
+				tagObjects [i].GetComponent<Text>().resizeTextMaxSize = 60;
 			} 
 			if (fNameString == "LeagueSpartan-Bold") {
-				fontSizes [i].GetComponent<Text>().resizeTextMaxSize = 70;
+				tagObjects [i].GetComponent<Text>().resizeTextMaxSize = 70;
 			}
 			if ( fNameString == "Castle Dracustein" ) {
-				fontSizes [i].GetComponent<Text>().resizeTextMaxSize = 120;
+				tagObjects [i].GetComponent<Text>().resizeTextMaxSize = 120;
 			}
 			if ( fNameString == "Bradley Gratis" ) {
-				fontSizes [i].GetComponent<Text>().resizeTextMaxSize = 100;
+				tagObjects [i].GetComponent<Text>().resizeTextMaxSize = 100;
 			}
 		}
 	}

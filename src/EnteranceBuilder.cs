@@ -143,11 +143,11 @@ public class EnteranceBuilder : MonoBehaviour
 		musicSelection = name;
 	}
 	
-	public void SelectTheFont(Font name, string content)
+	public void SelectTheFont(Font font, string content)
 	{
 		fontSelected = true;
 		
-		fontSelection = name;
+		fontSelection = font;
 		finalText = content;
 
 		// An empty name falls back to "Superstar".

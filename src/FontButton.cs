@@ -28,7 +28,7 @@ public class FontButton : MonoBehaviour
 				// Uses the currentPos that Update last set, and forces z to 80.
 				gameObject.transform.position = new Vector3(gameObject.transform.position.x, currentPos, 80);
 				sharedText = gameObject.GetComponent<InputField>().text;
-				GetComponentInParent<EnteranceBuilder>().SelectTheFont(fontName, sharedText);
+				GetComponentInParent<EnteranceBuilder>().SelectTheFont(font, sharedText);
 			}
 			else
 			{
@@ -37,7 +37,7 @@ public class FontButton : MonoBehaviour
 		}
 	}
 	
-	Font fontName;
+	Font font;
 	
 	bool ySet;
 	float selectPos;
@@ -49,7 +49,7 @@ public class FontButton : MonoBehaviour
 	
 	void Start()
 	{
-		fontName = GetComponentInChildren<Text>().font;
+		font = GetComponentInChildren<Text>().font;
 		
 		// At rest the button sits 20 units below its placed y, and 5 below while the keyboard is
 		// open.

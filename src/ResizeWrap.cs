@@ -124,14 +124,14 @@ public class ResizeWrap : MonoBehaviour {
 		}
 
 
-		float startingX = -1.0f * startingPointNumber;
-		float startingY = (wrapLength * startingPointNumber);
+		float count = -1.0f * startingPointNumber;
+		float placement = (wrapLength * startingPointNumber);
 		
 		//set the wrestler positions
 		for (int i = 0; i < wrestlers.Length; i++) {
-			wrestlers [i].transform.localPosition = new Vector3 (startingY, 0f, 0f);
-			startingX = startingX + 1;
-			startingY = (wrapLength *  startingX);
+			wrestlers [i].transform.localPosition = new Vector3 (placement, 0f, 0f);
+			count = count + 1;
+			placement = (wrapLength *  count);
 		}
 		_snapSuperstar ();
 	}

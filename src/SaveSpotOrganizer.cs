@@ -26,11 +26,11 @@ public class SaveSpotOrganizer : MonoBehaviour {
 
     public bool textBeingEntered;
 
-    private Vector3 starPos;
+    private Vector3 startPos;
 
     // Use this for initialization
     void Start () {
-        starPos = transform.localPosition;
+        startPos = transform.localPosition;
         // Found by tag only to size the array; entries are then replaced by name so index i is
         // always SaveSpoti+1 regardless of tag search order.
         saveSpots = GameObject.FindGameObjectsWithTag ("saveSpot");
@@ -87,7 +87,7 @@ public class SaveSpotOrganizer : MonoBehaviour {
 
         // Lifts the panel by 29% of screen height, e.g. 580 px on a 2000 px screen, so the
         // keyboard does not cover the name field.
-        transform.localPosition = new Vector3(starPos.x, starPos.y + (Screen.height * 0.29f), starPos.z);
+        transform.localPosition = new Vector3(startPos.x, startPos.y + (Screen.height * 0.29f), startPos.z);
     }
 
     /// <summary>
@@ -105,7 +105,7 @@ public class SaveSpotOrganizer : MonoBehaviour {
         topbar.SetActive (true);
         bottombar.SetActive (true);
 
-        transform.localPosition = starPos;
+        transform.localPosition = startPos;
     }
 
     public void ExitedWhileRecording(bool happened){

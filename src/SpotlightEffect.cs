@@ -30,12 +30,12 @@ public class SpotlightEffect : EBEffect
     {
         // The step is 0.004 per frame on the first two swings, then 0.01 on the next two. The
         // counter resets at 4, giving a slow, slow, fast, fast pattern.
-        float changeNumber = .004f;
+        float speed = .004f;
         if (this.timesGoneUp >= 2 && this.timesGoneUp < 4)
-            changeNumber = 0.01f;
+            speed = 0.01f;
         if (this.timesGoneUp >= 4)
         {
-            changeNumber = .004f;
+            speed = .004f;
             this.timesGoneUp = 0;
         }
 
@@ -47,7 +47,7 @@ public class SpotlightEffect : EBEffect
                 {
                     // Quaternion components are edited directly and not normalised. The limits of
                     // 0.2 and -0.4 apply to the raw z value, not to an angle.
-                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z + changeNumber, this.spotlights[i].transform.localRotation.w);
+                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z + speed, this.spotlights[i].transform.localRotation.w);
 
                     // The shared direction flag flips as soon as any one light passes its limit,
                     // so all lights reverse together.
@@ -58,7 +58,7 @@ public class SpotlightEffect : EBEffect
                 }
                 else
                 {
-                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z - changeNumber, this.spotlights[i].transform.localRotation.w);
+                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z - speed, this.spotlights[i].transform.localRotation.w);
 
                     if (this.spotlights[i].transform.localRotation.z < -0.4f)
                     {
@@ -73,7 +73,7 @@ public class SpotlightEffect : EBEffect
             {
                 if (this.spotlights[i].transform.localScale.x == 1)
                 {
-                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z - changeNumber, this.spotlights[i].transform.localRotation.w);
+                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z - speed, this.spotlights[i].transform.localRotation.w);
 
                     if (this.spotlights[i].transform.localRotation.z < -0.4f)
                     {
@@ -82,7 +82,7 @@ public class SpotlightEffect : EBEffect
                 }
                 else
                 {
-                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z + changeNumber, this.spotlights[i].transform.localRotation.w);
+                    this.spotlights[i].transform.localRotation = new Quaternion(this.spotlights[i].transform.localRotation.x, this.spotlights[i].transform.localRotation.y, this.spotlights[i].transform.localRotation.z + speed, this.spotlights[i].transform.localRotation.w);
 
                     if (this.spotlights[i].transform.localRotation.z > .2f)
                     {
